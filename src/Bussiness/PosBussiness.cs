@@ -164,7 +164,7 @@ namespace CyriVio.Bussiness
             string privateKey = File.ReadAllText(strPublicKeyPath);
             // This removes the literal four-character sequence backslash-r-backslash-n, not real
             // line breaks.
-            privateKey = "<RSAKeyValue><Modulus>" + privateKey.Replace("\\r\\n", "") + "</Modulus><Exponent>DEMO-SITE</Exponent></RSAKeyValue>";
+            privateKey = "<RSAKeyValue><Modulus>" + privateKey.Replace("\\r\\n", "") + "</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
             RSACryptoServiceProvider myCsp = new RSACryptoServiceProvider();
             myCsp.FromXmlString(privateKey);
