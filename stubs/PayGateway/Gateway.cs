@@ -84,6 +84,8 @@ namespace PayGateway
 
         public void Stop()
         {
+            // Stop first: under Mono, Close alone leaves IsListening true and the loop above spinning.
+            listener.Stop();
             listener.Close();
         }
 
