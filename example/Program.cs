@@ -20,13 +20,23 @@ namespace CyriVio.Example
             var platformNos = new Dictionary<string, string>();
             foreach (string file in args)
             {
-                JObject req = JObject.Parse(File.ReadAllText(file));
+                string json = File.ReadAllText(file);
+                JObject req;
+                try
+                {
+                    req = JObject.Parse(json);
+                }
+                catch (JsonReaderException)
+                {
+                    req = new JObject();
+                }
                 string refundNo = (string)req["RefundNo"];
                 if (refundNo != null && platformNos.ContainsKey(refundNo))
                 {
                     req["RefundNo"] = platformNos[refundNo];
+                    json = req.ToString();
                 }
-                bool ok = PosProc.General(req.ToString(), out object res, out string msg);
+                bool ok = PosProc.General(json, out object res, out string msg);
                 Console.WriteLine(Path.GetFileName(file) + ": " + ok + " " + msg);
                 Console.WriteLine(JsonConvert.SerializeObject(res, Formatting.Indented));
                 if (ok && res is SJBaseResponse resp && resp.PlatformTxnNo != null && req["OutTradeNo"] != null)
