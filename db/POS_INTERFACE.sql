@@ -1,4 +1,4 @@
--- Per-store interface settings read by PosDBProc.GetInterfaceParam (row 808; FDBH = store, or -1 for every store).
+-- Per-store interface settings read by PosDBProc.GetInterfaceParam (row = the request's InterfaceId, 808 when it gives none; FDBH = store, or -1 for every store).
 -- VAL1 is the PartnerID, VAL2 the MerchantID.
 CREATE TABLE POS_INTERFACE (
     ID INTEGER NOT NULL,

@@ -21,6 +21,9 @@ namespace CyriVio.Tests
             TestDb.Reset(string.Format(Row, "-1"));
             Assert.True(PosDBProc.GetInterfaceParam("808", "2002", "01", out p, out msg));
             Assert.Equal(new[] { "http://127.0.0.1:1/-1", "key-1", "P-1", "M-1" }, new[] { p.Url, p.Appkey, p.PartnerID, p.MerchantID });
+            TestDb.Scalar(string.Format(Row, "-1").Replace("(808,'SJ','key", "(909,'SJ','other"));
+            Assert.True(PosDBProc.GetInterfaceParam("909", "2002", "01", out p, out msg));
+            Assert.Equal("other-1", p.Appkey);
         }
 
         [Fact]

@@ -114,6 +114,7 @@ namespace CyriVio.Tests
             Assert.Equal(sale.PlatformTxnNo, Trade(new { TradeType = "SJ_SALEQUREY", StoreId = "1001", Sktno = "01", OutTradeNo = "BS4", TotalFee = "25.80" }).PlatformTxnNo);
             var res = Trade(new { TradeType = "SJ_SALEQUREY", StoreId = "1001", Sktno = "01", OutTradeNo = "BS4", Attach = "QUERY" });
             Assert.Equal(new[] { sale.PlatformTxnNo, "25.80" }, new[] { res.PlatformTxnNo, res.ActTotalFee });
+            Assert.Equal(new object[] { 1L, 2L }, new[] { Row("count(*)", "APPTYPE='SALE'"), Row("count(*)", "APPTYPE='SALEQUERY'") });
         }
 
         [Fact]
@@ -123,6 +124,7 @@ namespace CyriVio.Tests
             var refund = Trade(new { TradeType = "SJ_REFUND", StoreId = "1001", Sktno = "01", RefundNo = sale.PlatformTxnNo, OutTradeNo = "RF5", TotalFee = "10.00", Skfs = "WX" });
             var res = Trade(new { TradeType = "SJ_REFUNDQUREY", StoreId = "1001", Sktno = "01", OutTradeNo = "RF5", TotalFee = "10.00" });
             Assert.Equal(new[] { refund.PlatformTxnNo, "10.00" }, new[] { res.PlatformTxnNo, res.ActTotalFee });
+            Assert.Equal(new object[] { 1L, 1L }, new[] { Row("count(*)", "APPTYPE='REFUND'"), Row("count(*)", "APPTYPE='REFUNDQUERY'") });
         }
 
         [Fact]

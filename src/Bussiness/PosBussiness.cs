@@ -67,11 +67,14 @@ namespace CyriVio.Bussiness
                     stream.Write(datas, 0, datas.Length);
                 }
 
-                StreamReader sr = new StreamReader(wp.GetResponse().GetResponseStream());
-                // Trim removes leading and trailing whitespace before the reply reaches the JSON
-                // parser and the log.
-                string value = sr.ReadToEnd().Trim();
-                response = value;
+                using (WebResponse wr = wp.GetResponse())
+                using (StreamReader sr = new StreamReader(wr.GetResponseStream()))
+                {
+                    // Trim removes leading and trailing whitespace before the reply reaches the JSON
+                    // parser and the log.
+                    string value = sr.ReadToEnd().Trim();
+                    response = value;
+                }
                 CommonService.LogHelper.Info("接口接收 :[" + url + "]数据:" + response, "");
 
                 return true;

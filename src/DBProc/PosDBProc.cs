@@ -18,7 +18,7 @@ namespace CyriVio.DBProc
         {
             msg = string.Empty;
             res = null;
-            id = "808";
+            if (string.IsNullOrEmpty(id)) id = "808";
             int Id = int.Parse(id);
             StringBuilder sql = new StringBuilder();
 

@@ -379,7 +379,7 @@ namespace CyriVio.Proc
             result = PosBussiness.Proc_SALEQUERY(ifParam, Req, out Resp, out msg);
             if (Resp.ReturnCode == "1")
             {
-                SaveResponse("2", ifParam.MerchantID, reqObj, Resp);
+                SaveResponse("5", ifParam.MerchantID, reqObj, Resp);
             }
             resObj = Resp;
             return result;
@@ -438,7 +438,7 @@ namespace CyriVio.Proc
             result = PosBussiness.Proc_REFUNDQUERY(ifParam, Req, out Resp, out msg);
             if (Resp.ReturnCode == "1")
             {
-                SaveResponse("4", ifParam.MerchantID, reqObj, Resp);
+                SaveResponse("6", ifParam.MerchantID, reqObj, Resp);
             }
             resObj = Resp;
             return result;
