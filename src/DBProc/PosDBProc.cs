@@ -18,7 +18,10 @@ namespace CyriVio.DBProc
         {
             msg = string.Empty;
             res = null;
-            if (string.IsNullOrEmpty(id)) id = "808";
+            if (string.IsNullOrEmpty(id))
+            {
+                id = "808";
+            }
             int Id = int.Parse(id);
             StringBuilder sql = new StringBuilder();
 
