@@ -43,9 +43,6 @@ namespace CyriVio.Bussiness
                 {
                     ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(CheckValidationResult);
                 }
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3;
-                // This assignment replaces the previous one, so requests made after this point use
-                // TLS 1.2.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 WebRequest wp = WebRequest.Create(url);
 
@@ -164,13 +161,13 @@ namespace CyriVio.Bussiness
         /// </summary>
         public static string RSAEncrypt(string strPublicKeyPath, string strText)
         {
-            string privateKey = File.ReadAllText(strPublicKeyPath);
+            string publicKey = File.ReadAllText(strPublicKeyPath);
             // This removes the literal four-character sequence backslash-r-backslash-n, not real
             // line breaks.
-            privateKey = "<RSAKeyValue><Modulus>" + privateKey.Replace("\\r\\n", "") + "</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+            publicKey = "<RSAKeyValue><Modulus>" + publicKey.Replace("\\r\\n", "") + "</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
             RSACryptoServiceProvider myCsp = new RSACryptoServiceProvider();
-            myCsp.FromXmlString(privateKey);
+            myCsp.FromXmlString(publicKey);
 
             byte[] Enbyte = System.Text.Encoding.UTF8.GetBytes(strText);
             byte[] b = myCsp.Encrypt(Enbyte, false);
@@ -238,9 +235,9 @@ namespace CyriVio.Bussiness
         /// 签名HASH
         /// </summary>
         /// <param name="str">字符串</param>
-        /// <param name="v">字符串构成 UTF-8</param>
+        /// <param name="encoding">字符串构成 UTF-8</param>
         /// <returns>加密字符串</returns>
-        public static string SHA256(string str, string v)
+        public static string SHA256(string str, string encoding)
         {
             byte[] SHA256Data = System.Text.Encoding.UTF8.GetBytes(str);
             try
@@ -452,8 +449,6 @@ namespace CyriVio.Bussiness
             req.Sign = sign;
             try
             {
-                // This local is not read; results are returned through res.
-                SJBaseResponse resp = new SJBaseResponse();
                 //发送请求
                 string url = interfaceParam.Url;
                 string respStr = "";
@@ -881,7 +876,6 @@ namespace CyriVio.Bussiness
             Resp = new SJBaseResponse();
             string respCode = "";
             string respDesc = "";
-            string version = "";
             JObject jsonObj = JObject.Parse(responseStr);
             respCode = jsonObj["RespCode"].ToString();
             respDesc = jsonObj["RespDesc"].ToString();
