@@ -70,7 +70,7 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg = null;
-            P_CANCLE Req = new P_CANCLE();
+            P_CANCLE Req = null;
             object req = null;
             try
             {
@@ -129,7 +129,7 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg = "";
-            P_SALE_ZS Req = new P_SALE_ZS();
+            P_SALE_ZS Req = null;
             object req = null;
             try
             {
@@ -182,25 +182,6 @@ namespace CyriVio.Proc
             {
                 SaveResponse("1", ifParam.MerchantID, reqObj, Resp);
             }
-            R_Innner_Resp returnData = new R_Innner_Resp();
-            if (result && Resp != null)
-            {
-                returnData.ReturnCode = "0";
-                returnData.ReturnMsg = "成功";
-                returnData.Data = Resp;
-            }
-            else
-            {
-                returnData.ReturnCode = "-1";
-                if (msg != null)
-                {
-                    returnData.ReturnMsg = msg;
-                }
-                else
-                {
-                    returnData.ReturnMsg = "错误";
-                }
-            }
             resObj = Resp;
             return result;
         }
@@ -209,7 +190,7 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg = null;
-            P_SALE_BS Req = new P_SALE_BS();
+            P_SALE_BS Req = null;
             object req = null;
             try
             {
@@ -265,12 +246,12 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg = null;
-            P_REFUND Req = new P_REFUND();
+            P_REFUND Req = null;
             object req = null;
             try
             {
-               bool bl= MakeRequest(reqObj, out req, out msg);
-                if (!bl)
+               bool made = MakeRequest(reqObj, out req, out msg);
+                if (!made)
                 {
                    
                     return false;
@@ -325,12 +306,12 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg = null;
-            P_SALE_QUERY Req = new P_SALE_QUERY();
+            P_SALE_QUERY Req = null;
             object req = null;
             try
             {
-               bool bl= MakeRequest(reqObj, out req, out msg);
-                if (!bl)
+               bool made = MakeRequest(reqObj, out req, out msg);
+                if (!made)
                 {
                     return false;
                 }
@@ -389,7 +370,7 @@ namespace CyriVio.Proc
         {
             resObj = null;
             msg =null;
-            P_REFUND_QUERY Req = new P_REFUND_QUERY();
+            P_REFUND_QUERY Req = null;
             object req = null;
             try
             {
@@ -451,70 +432,72 @@ namespace CyriVio.Proc
 
             if (reqObj.TradeType == "SJ_ZS")
             {
-                req = new P_SALE_ZS();
-                ((P_SALE_ZS)req).ChannelID = reqObj.ChannelID;
-                ((P_SALE_ZS)req).TxnAmt = reqObj.TotalFee;
-                ((P_SALE_ZS)req).TxnType = "1";
-                ((P_SALE_ZS)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                ((P_SALE_ZS)req).MerchantTxnNo = reqObj.OutTradeNo;
-                ((P_SALE_ZS)req).CurrencyCode = "156";
-                ((P_SALE_ZS)req).TerminalID = reqObj.Sktno;
+                P_SALE_ZS sale = new P_SALE_ZS();
+                req = sale;
+                sale.ChannelID = reqObj.ChannelID;
+                sale.TxnAmt = reqObj.TotalFee;
+                sale.TxnType = "1";
+                sale.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                sale.MerchantTxnNo = reqObj.OutTradeNo;
+                sale.CurrencyCode = "156";
+                sale.TerminalID = reqObj.Sktno;
             }
             else if (reqObj.TradeType == "SJ_BS")
             {
-                req = new P_SALE_BS();
-                ((P_SALE_BS)req).ChannelID = reqObj.ChannelID;
-                ((P_SALE_BS)req).TxnAmt = reqObj.TotalFee;
-                ((P_SALE_BS)req).TxnType = "2";
-                ((P_SALE_BS)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                ((P_SALE_BS)req).MerchantTxnNo = reqObj.OutTradeNo;
-                ((P_SALE_BS)req).CurrencyCode = "156";
-                ((P_SALE_BS)req).QRCode = reqObj.BuyerCode;
-                ((P_SALE_BS)req).TerminalID = reqObj.Sktno;
+                P_SALE_BS sale = new P_SALE_BS();
+                req = sale;
+                sale.ChannelID = reqObj.ChannelID;
+                sale.TxnAmt = reqObj.TotalFee;
+                sale.TxnType = "2";
+                sale.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                sale.MerchantTxnNo = reqObj.OutTradeNo;
+                sale.CurrencyCode = "156";
+                sale.QRCode = reqObj.BuyerCode;
+                sale.TerminalID = reqObj.Sktno;
  
             }
             else if (reqObj.TradeType == "SJ_CANCLE")
             {
-                req = new P_CANCLE();
-                ((P_CANCLE)req).TxnType = "3";
-                ((P_CANCLE)req).OrgPlatformTxnNo = reqObj.RefundNo;
-                ((P_CANCLE)req).TxnAmt = reqObj.TotalFee;
-                ((P_CANCLE)req).CurrencyCode = "156";
-                ((P_CANCLE)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                P_CANCLE cancel = new P_CANCLE();
+                req = cancel;
+                cancel.TxnType = "3";
+                cancel.OrgPlatformTxnNo = reqObj.RefundNo;
+                cancel.TxnAmt = reqObj.TotalFee;
+                cancel.CurrencyCode = "156";
+                cancel.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
             }
             else if (reqObj.TradeType == "SJ_REFUND")
             {
                 string OrgPlatformTxnNo = "";
                 string OrgMerchantID = "";
                 string status = "";
-                bool result = true;
-                result= PosDBProc.GetPaymentDetail("2",reqObj,out OrgPlatformTxnNo,out OrgMerchantID,out status);
+                bool result = PosDBProc.GetPaymentDetail("2",reqObj,out OrgPlatformTxnNo,out OrgMerchantID,out status);
                 if (!result)
                 {
                     msg = status;
                     return false;
                 }
                 reqObj.RefundNo = OrgPlatformTxnNo;
-                req = new P_REFUND();
-                ((P_REFUND)req).TxnType = "4";
-                ((P_REFUND)req).RefundTxnNo = reqObj.OutTradeNo;
-                ((P_REFUND)req).OrgPlatformTxnNo = reqObj.RefundNo;
-                ((P_REFUND)req).RefundAmt = reqObj.TotalFee;
-                ((P_REFUND)req).CurrencyCode = "156";
-                ((P_REFUND)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                ((P_REFUND)req).TerminalID = reqObj.Sktno;
-                ((P_REFUND)req).OrgMerchantID = OrgMerchantID;
+                P_REFUND refund = new P_REFUND();
+                req = refund;
+                refund.TxnType = "4";
+                refund.RefundTxnNo = reqObj.OutTradeNo;
+                refund.OrgPlatformTxnNo = reqObj.RefundNo;
+                refund.RefundAmt = reqObj.TotalFee;
+                refund.CurrencyCode = "156";
+                refund.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                refund.TerminalID = reqObj.Sktno;
+                refund.OrgMerchantID = OrgMerchantID;
             }
             else if (reqObj.TradeType == "SJ_SALEQUREY")
             {
                 string OrgPlatformTxnNo = "";
                 string OrgMerchantID = "";
-                string ordBillTxNo = "";
+                string orgBillTxnNo = "";
                 string status = "";
                 if (!string.IsNullOrEmpty(reqObj.Attach) && reqObj.Attach == "QUERY")
                 {
-                    bool result = true; 
-                    result = PosDBProc.GetPaymentDetail("0", reqObj, out OrgPlatformTxnNo, out OrgMerchantID, out status);
+                    bool result = PosDBProc.GetPaymentDetail("0", reqObj, out OrgPlatformTxnNo, out OrgMerchantID, out status);
                     if (!result)
                     {
                         msg = status;
@@ -528,25 +511,27 @@ namespace CyriVio.Proc
                 {
                     reqObj.OrgPlatformTxnNo = "";
                 }
-                req = new P_SALE_QUERY();
-                ((P_SALE_QUERY)req).TxnType = "5";
-                ((P_SALE_QUERY)req).OrgPlatformTxnNo = reqObj.OrgPlatformTxnNo;
-                ((P_SALE_QUERY)req).OrgTxnNo = reqObj.OutTradeNo;
-                ((P_SALE_QUERY)req).TxnAmt = reqObj.TotalFee;
-                ((P_SALE_QUERY)req).CurrencyCode = "156";
-                ((P_SALE_QUERY)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                ((P_SALE_QUERY)req).TerminalID = reqObj.Sktno;
-                ((P_SALE_QUERY)req).OrgBillTxnNo = ordBillTxNo;
+                P_SALE_QUERY query = new P_SALE_QUERY();
+                req = query;
+                query.TxnType = "5";
+                query.OrgPlatformTxnNo = reqObj.OrgPlatformTxnNo;
+                query.OrgTxnNo = reqObj.OutTradeNo;
+                query.TxnAmt = reqObj.TotalFee;
+                query.CurrencyCode = "156";
+                query.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                query.TerminalID = reqObj.Sktno;
+                query.OrgBillTxnNo = orgBillTxnNo;
             }
             else if (reqObj.TradeType == "SJ_REFUNDQUREY")
             {
-                req = new P_REFUND_QUERY();
-                ((P_REFUND_QUERY)req).TxnType = "6";
-                ((P_REFUND_QUERY)req).OrgRefundTxnNo = reqObj.OutTradeNo;
-                ((P_REFUND_QUERY)req).RefundAmt = reqObj.TotalFee;
-                ((P_REFUND_QUERY)req).CurrencyCode = "156";
-                ((P_REFUND_QUERY)req).TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                ((P_REFUND_QUERY)req).TerminalID = reqObj.Sktno;
+                P_REFUND_QUERY query = new P_REFUND_QUERY();
+                req = query;
+                query.TxnType = "6";
+                query.OrgRefundTxnNo = reqObj.OutTradeNo;
+                query.RefundAmt = reqObj.TotalFee;
+                query.CurrencyCode = "156";
+                query.TxnReqTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+                query.TerminalID = reqObj.Sktno;
             }
                 return true;
         }
@@ -555,7 +540,7 @@ namespace CyriVio.Proc
             string paymentType = "";
             if (tradeType == "1" || tradeType == "2")
             {
-                paymentType = "SALE";
+                paymentType = CommonData.TRADETYPE_SALE;
             }
             else if(tradeType=="3")
             {
@@ -564,17 +549,17 @@ namespace CyriVio.Proc
             }
             else if (tradeType == "4")
             {
-                paymentType = "REFUND";
+                paymentType = CommonData.TRADETYPE_REFUND;
 
             }
             else if (tradeType == "5")
             {
-                paymentType = "SALEQUERY";
+                paymentType = CommonData.TRADETYPE_QUERY;
 
             }
             else if (tradeType == "6")
             {
-                paymentType = "REFUNDQUERY";
+                paymentType = CommonData.TRADETYPE_REFUNDQUERY;
 
             }
             try
