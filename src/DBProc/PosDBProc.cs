@@ -29,12 +29,11 @@ namespace CyriVio.DBProc
             {
                 #region 查询SQL
 
-                object objParam = new object();
                 sql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2 from POS_INTERFACE WHERE ID=:ID ");
                 sql.Append(" AND(FDBH=:FDBH OR FDBH=-1)");
                 #endregion
 
-                objParam = new { ID = Id, FDBH = fdbh, SKTNO = sktno };
+                object objParam = new { ID = Id, FDBH = fdbh, SKTNO = sktno };
                 DataTable dt = DbHelper.SelectAll(sql.ToString(), objParam);
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -72,7 +71,6 @@ namespace CyriVio.DBProc
             {
                 #region 查询SQL
 
-                object objParam = new object();
                 sql.Append(" update POS_INTERFACE set ");
                 if (!string.IsNullOrEmpty(dateTime))
                 {
@@ -87,7 +85,7 @@ namespace CyriVio.DBProc
 
                 #endregion
 
-                objParam = new { VAL1 = token, VAL2 = dateTime, ID = id };
+                object objParam = new { VAL1 = token, VAL2 = dateTime, ID = id };
                 int Num = DbHelper.InsertOrUpdateSqlWithTran(sql.ToString(), objParam);
                 if (Num > 0)
                 {
@@ -113,9 +111,6 @@ namespace CyriVio.DBProc
             MsgInfo msg = null;
 
 
-            double tmpFee = 0;
-            double tmpFee1 = 0;
-            double tmpFee2 = 0;
 
             P_PosO2OPay BillReqData = new P_PosO2OPay { Orderno = Req.OrderNo, PayCode = Req.Skfs, PosId = Req.Sktno, ReceiptNo = Req.Jlbh, AppType = tradeType, BuyerCode = Req.BuyerCode, PayType = Req.Skfs, Guid = Guid.NewGuid().ToString("N") };
 
@@ -125,19 +120,15 @@ namespace CyriVio.DBProc
                 res.ActTotalFee = Req.TotalFee;
 
             }
-            tmpFee = double.Parse(res.ActTotalFee) * 100;
-
-            Resp.actTotalFee = (int)Math.Round(tmpFee);
+            Resp.actTotalFee = (int)Math.Round(double.Parse(res.ActTotalFee) * 100);
 
 
-            tmpFee1 = double.Parse(res.CouponFee) * 100;
-            Resp.couponFee = (int)Math.Round(tmpFee1);
+            Resp.couponFee = (int)Math.Round(double.Parse(res.CouponFee) * 100);
 
 
 
 
-            tmpFee2 = double.Parse(res.CouponFee_Shop) * 100;
-            Resp.couponFee_Shop = (int)Math.Round(tmpFee2);
+            Resp.couponFee_Shop = (int)Math.Round(double.Parse(res.CouponFee_Shop) * 100);
 
 
             if (string.IsNullOrEmpty(res.BillTxnNo))
